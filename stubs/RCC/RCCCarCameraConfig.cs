@@ -1,0 +1,14 @@
+// Stand-in for the car-physics asset's camera settings: switching moves to the next of its camera views.
+using UnityEngine;
+
+public class RCCCarCameraConfig : MonoBehaviour
+{
+    public int views = 3;
+    public int current_view;
+
+    public void switch_current_camera()
+    {
+        current_view = (current_view + 1) % views;
+        Debug.Log("camera view " + current_view);
+    }
+}
