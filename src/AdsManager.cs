@@ -110,6 +110,10 @@ public class AdsManager : MonoBehaviour
         try
         {
             MobileAds.Initialize(Admob_app_Id);
+            InitializeBanner();
+            InitializeBannerMedium();
+            InitializeAdmobInterstitial();
+            InitializeUnityadd();
         }
         catch(Exception a)
         {
