@@ -27,6 +27,7 @@ public class CarRayControl : MonoBehaviour {
 			lastHitSoundTime = Time.timeSinceLevelLoad;
 			if (info.collider.name.Contains ("Finish")) {
 
+				Game_Manager.instance.current_Status = Game_Manager.GameStatus.Game_Complete;
 				return;
 
 			}

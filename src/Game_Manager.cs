@@ -168,8 +168,8 @@ public class Game_Manager : MonoBehaviour {
     void find_player_car()
     {
         current_car.SetActive(true);
-        // The Animator is destroyed 2.4 s after activation, and the timer starts counting down at
-        // that point.
+        // The Animator is destroyed 2.4 s after activation, and the timer starts counting down and
+        // the HUD shows at that point.
         Invoke("remove_comp", 2.4f);
         current_car.GetComponent<RCCCarControllerV2>().spawn_point = GameObject.Find("StartCheckPoint").transform;
     }
@@ -183,6 +183,7 @@ public class Game_Manager : MonoBehaviour {
             start_Sec = Timer.timer_instance.seconds;
             isCount_Down = true;
         }
+        gameplaygui();
         Destroy(current_car.GetComponent<Animator>());
     }
     private void popUpAd_pause()
@@ -435,7 +436,6 @@ public class Game_Manager : MonoBehaviour {
         CancelInvoke("TimeScale");
         Time.timeScale = 1;
         isLevelShow = true;
-        next_level = string.Empty;
         if (loading_panel)
             loading_panel.SetActive(true);
         // The 3 s delay keeps the loading panel visible; timeScale is set back to 1 first or

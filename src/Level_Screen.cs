@@ -68,7 +68,7 @@ public class Level_Screen : MonoBehaviour {
         if (Game_Manager.isLoadingADShow)
         {
             // next_level must name an existing active object, or Find returns null and this
-            // throws; after a menu click it is empty.
+            // throws.
             GameObject.Find(Game_Manager.next_level).SetActive(true);
         }
     }

@@ -96,11 +96,11 @@ namespace UnityEngine
                     destroy_now(go);
             scene_name = name;
             Time.timeSinceLevelLoad = 0;
+            Debug.Log("scene " + name);
             int first = objects.Count;
             loading = true;
             try { build_scene(name); }
             finally { loading = false; }
-            Debug.Log("scene " + name);
             foreach (var go in objects.Skip(first).ToList())
                 if (go && go.activeInHierarchy)
                     wake(go);

@@ -51,7 +51,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
+            return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", Math.Round(x, 2) + 0.0, Math.Round(y, 2) + 0.0, Math.Round(z, 2) + 0.0);
         }
     }
 
@@ -83,7 +83,7 @@ namespace UnityEngine
 
         static float degrees(double radians)
         {
-            double d = Math.Round(radians / Mathf.Deg2Rad, 4) % 360;
+            double d = radians / Mathf.Deg2Rad % 360;
             return (float)(d < 0 ? d + 360 : d);
         }
 
