@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class AdsTests
@@ -21,5 +22,18 @@ public class AdsTests
         Assert.DoesNotContain(" shown", play.output.Replace("Unity Ads video shown (rewardedVideo)", ""));
         Assert.Contains("Unity Ads video shown (rewardedVideo)", play.output);
         Assert.Equal(1000, play.saved("t_C"));
+    }
+
+    [Fact]
+    public void the_audience_network_banner_follows_its_flags_position_and_the_phone_turning()
+    {
+        var play = new Play().Run("Loading", "wait 0.1", "click AdPosition", "click AdPosition", "click AdPosition", "orient Portrait", "wait 2");
+        var banner = play.output.Split('\n').Where(line => line.StartsWith("Audience Network")).ToArray();
+        Assert.Equal(new[] { "(200, 0)", "TOP", "BOTTOM", "y 100", "y 100" }, banner.Select(line => line.Substring(line.IndexOf(" at ") + 4)));
+        Assert.Contains("analytics event Main_menu", play.output);
+
+        var flags = new Play(prefs: "{\"first\":1,\"LoadfbBannerMedium\":1,\"DestroyefbBanner\":1}").Run("Menu", "wait 0.1");
+        Assert.Contains("Audience Network RECTANGLE_HEIGHT_250 shown at (10, 0)\nAudience Network RECTANGLE_HEIGHT_250 disposed", flags.output);
+        Assert.Equal(0, flags.pref("DestroyefbBanner"));
     }
 }

@@ -14,4 +14,13 @@ public class SceneTests
             Assert.DoesNotContain("Error", play.output);
         }
     }
+
+    [Fact]
+    public void the_loading_bar_fills_in_about_100_frames_then_the_menu_opens_with_the_banner_up()
+    {
+        var play = new Play().Run("Loading", "wait 1", "show", "wait 0.7", "show");
+        Assert.Contains("LoadingBar value 0.61", play.shows[0]);
+        Assert.Contains("Audience Network BANNER_HEIGHT_50 shown at (200, 0)", play.output);
+        Assert.StartsWith("Menu", play.shows[1]);
+    }
 }
