@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class RCCCarCameraConfig : MonoBehaviour
 {
-    public int views = 3;
-    public int current_view;
+    const int views = 3;
+    int current_view;
 
     public void switch_current_camera()
     {
