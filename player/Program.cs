@@ -30,6 +30,8 @@ static class Program
     {
         if (words.Length == 0)
             return;
+        // No input reaches a scene before its scripts have started.
+        Engine.start_scripts();
         try
         {
             switch (words[0])

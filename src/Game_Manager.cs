@@ -585,6 +585,7 @@ public class Game_Manager : MonoBehaviour {
         respawnDialogue.SetActive(false);
         gamePlayDialogue.SetActive(true);
         reset_time();
+        current_Status = GameStatus.Game_Play;
     }
     public void Revive_chance()
     {
@@ -595,6 +596,7 @@ public class Game_Manager : MonoBehaviour {
         respawnDialogue.SetActive(false);
         gamePlayDialogue.SetActive(true);
         reset_time();
+        current_Status = GameStatus.Game_Play;
     }
    
    

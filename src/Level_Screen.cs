@@ -65,10 +65,9 @@ public class Level_Screen : MonoBehaviour {
     }
     void level_selected()
     {
-        if (Game_Manager.isLoadingADShow)
+        // With no next level named (after Level12) nothing is looked up.
+        if (Game_Manager.isLoadingADShow && Game_Manager.next_level != string.Empty)
         {
-            // next_level must name an existing active object, or Find returns null and this
-            // throws.
             GameObject.Find(Game_Manager.next_level).SetActive(true);
         }
     }

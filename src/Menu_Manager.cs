@@ -374,6 +374,7 @@ public class Menu_Manager : MonoBehaviour {
                 PlayerPrefs.Save();
                 // The cast truncates, so cash below 5 gains nothing.
                 data_utility.instance.total_cash += (int) (0.2f * data_utility.instance.total_cash);
+                data_utility.instance.save_data();
                 ShareScore.text = "Total Score With 20% Bouns: "+data_utility.instance.total_cash;
 
             }

@@ -99,19 +99,26 @@ public class LevelTests
     [Fact]
     public void respawn_is_free_once_then_a_video_revive_and_a_fade_that_runs_out_fails_the_level()
     {
+        // After each revive the back key pauses again.
         var play = new Play(prefs: seen).Run("Level1", "wait 3", "click Respawn", "show", "click FreeRespawn", "show",
-            "wait 1", "click Respawn", "show", "click WatchVideo", "show", "wait 1", "click Respawn", "wait 6", "show");
+            "wait 1", "key Escape", "wait 0.5", "show", "key Escape", "wait 0.1",
+            "click Respawn", "show", "click WatchVideo", "show",
+            "wait 1", "key Escape", "wait 0.5", "show", "key Escape", "wait 0.1", "click Respawn", "wait 6", "show");
         Assert.Contains("  FreeRespawn", play.shows[0]);
         Assert.DoesNotContain("WatchVideo", play.shows[0]);
         Assert.DoesNotContain("HUD", play.shows[0]);
         Assert.Contains("\nHUD", play.shows[1]);
         Assert.DoesNotContain("RespawnDialog", play.shows[1]);
-        Assert.Contains("  WatchVideo", play.shows[2]);
-        Assert.DoesNotContain("FreeRespawn", play.shows[2]);
+        Assert.StartsWith("Level1, time scale 0", play.shows[2]);
+        Assert.Contains("\nPauseDialog", play.shows[2]);
+        Assert.Contains("  WatchVideo", play.shows[3]);
+        Assert.DoesNotContain("FreeRespawn", play.shows[3]);
         Assert.Contains("Unity Ads video shown (rewardedVideo)", play.output);
-        Assert.Contains("\nHUD", play.shows[3]);
-        Assert.DoesNotContain("RespawnDialog", play.shows[3]);
-        Assert.Contains("\nFailedDialog", play.shows[4]);
+        Assert.Contains("\nHUD", play.shows[4]);
+        Assert.DoesNotContain("RespawnDialog", play.shows[4]);
+        Assert.StartsWith("Level1, time scale 0", play.shows[5]);
+        Assert.Contains("\nPauseDialog", play.shows[5]);
+        Assert.Contains("\nFailedDialog", play.shows[6]);
 
         var back = new Play(prefs: seen).Run("Level1", "wait 3", "click Respawn", "key Escape", "wait 0.5", "show");
         Assert.Contains("\nFailedDialog", back.shows[0]);
@@ -175,5 +182,10 @@ public class LevelTests
         Assert.Contains("LevelsPanel", play.shows[0]);
         Assert.DoesNotContain("Lock2", play.shows[0]);
         Assert.DoesNotContain("Exception", play.output);
+
+        // Level12 names no next level.
+        var last = new Play("{\"l12\":1}", seen).Run("Level12", "wait 2.6", "touch RedCar Finish", "wait 0.5", "click Menu", "wait 3.5", "show");
+        Assert.Contains("\nLevelsPanel", last.shows[0]);
+        Assert.DoesNotContain("Exception", last.output);
     }
 }

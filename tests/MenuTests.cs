@@ -22,6 +22,7 @@ public class MenuTests
         Assert.Contains("\nLevelsPanel", levels.shows[0]);
         Assert.Contains("\nUnlockAllLevels", levels.shows[0]);
         Assert.Equal(3, levels.pref("LevelSelectionCounter"));
+        Assert.DoesNotContain("Exception", levels.output);
 
         var plain = new Play("{\"l1\":1,\"sou\":0,\"mus\":0,\"qs\":3}", seen).Run("Menu", "wait 1.1", "show", "click Settings", "wait 0.6", "show");
         Assert.Contains("\nMenuPanel", plain.shows[0]);
@@ -93,6 +94,7 @@ public class MenuTests
         Assert.Contains("TotalShare \"Total Share: 20\"", play.shows[1]);
         Assert.Contains("ShareScore \"Total Score With 20% Bouns: 600\"", play.shows[1]);
         Assert.Equal(0, play.pref("SharedURL"));
+        Assert.Equal(600, play.saved("t_C"));
         Assert.Equal(2, play.output.Split('\n').Count(l => l == "share sheet: Car Stunts https://play.google.com/store/apps/details?id=com.example.carstunts"));
         Assert.Contains("\nMenuPanel", play.shows[2]);
         Assert.DoesNotContain("ShareWithFriendsPanel", play.shows[2]);

@@ -115,7 +115,7 @@ namespace UnityEngine
                 next_scene = name;
         }
 
-        static void start_scripts()
+        public static void start_scripts()
         {
             for (bool again = true; again;)
             {
