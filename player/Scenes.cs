@@ -237,7 +237,9 @@ static class Scenes
         var activator = obj("Activator");
         activator.transform.position = new Vector3(0, 1, 100);
         activator.AddComponent<Collider>().isTrigger = true;
-        var upcoming = activator.AddComponent<environment_activator>().upcoming_objects = obj("UpcomingScenery");
+        var scenery = activator.AddComponent<environment_activator>();
+        scenery.disable_objects = obj("PassedScenery");
+        var upcoming = scenery.upcoming_objects = obj("UpcomingScenery");
         upcoming.SetActive(false);
 
         var platforms = obj("FallingPlatforms").AddComponent<reset_rigid_positions>();
@@ -292,10 +294,11 @@ static class Scenes
         boost.volume = 0;
         ps.audio_listner_camera = cam;
         ps.buttonClickSound = clip("click");
-        ps.awakeAudioSources = new[] { cam.GetComponent<AudioSource>() };
+        // Each array has an empty slot, as the inspector's lists may.
+        ps.awakeAudioSources = new[] { cam.GetComponent<AudioSource>(), null };
         var ambience = obj("Ambience").AddComponent<AudioSource>();
         ambience.clip = clip("ambience");
-        ps.awakeSoundSources = new[] { ambience };
+        ps.awakeSoundSources = new[] { ambience, null };
         return ps;
     }
 

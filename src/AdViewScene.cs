@@ -47,10 +47,12 @@ public class AdViewScene : MonoBehaviour {
         if (PlayerPrefs.GetInt("DestroyefbBanner") == 1)
         {
             PlayerPrefs.SetInt("DestroyefbBanner", 0);
+            PlayerPrefs.SetString("bannertype", "");
             PlayerPrefs.Save();
             if (adView)
             {
                 this.adView.Dispose();
+                this.adView = null;
             }
 
             Debug.Log("AdViewTest was destroyed!");
@@ -63,6 +65,8 @@ public class AdViewScene : MonoBehaviour {
 			// Only one ad view is kept, so the old one is disposed first.
 			if (this.adView) {
 				this.adView.Dispose();
+				PlayerPrefs.SetString("bannertype", "");
+				PlayerPrefs.Save();
 			}
             
 			// Create an ad view. Ensure you use the right placement id from the Audience Network Dashboard.
@@ -83,8 +87,8 @@ public class AdViewScene : MonoBehaviour {
                 Debug.Log("Banner loaded.");
 
                
-                // Set only on a successful load, so a failed request leaves the previous value in
-                // place.
+                // Set only on a successful load; disposing the previous view cleared it, so a
+                // failed request leaves it empty.
                 PlayerPrefs.SetString("bannertype", "banner");
                 PlayerPrefs.Save();
                 adView.Show(200, 0);
@@ -115,6 +119,8 @@ public class AdViewScene : MonoBehaviour {
             if (this.adView)
             {
                 this.adView.Dispose();
+                PlayerPrefs.SetString("bannertype", "");
+                PlayerPrefs.Save();
             }
 
             // Create an ad view. Ensure you use the right placement id from the Audience Network Dashboard.
@@ -167,6 +173,8 @@ public class AdViewScene : MonoBehaviour {
 	}
 
 	public void ChangePosition() {
+		if (!this.adView)
+			return;
 		switch (this.currentAdViewPosition) {
 		case AdPosition.TOP:
 			this.setAdViewPosition(AdPosition.BOTTOM);

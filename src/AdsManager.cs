@@ -167,9 +167,9 @@ public class AdsManager : MonoBehaviour
             AdmobBannerRectangle = "ca-app-pub-3940256099942544/6300978111";
         }
 
-        // The offsets come from screen size, truncated to int. For a 1080x1920 screen, x = 540 and
-        // y = 172 (172.8 truncated).
-        bannerViewMedium = new BannerView(AdmobBannerRectangle, AdSize.MediumRectangle, (int)(Screen.width * 0.5f), (int)(Screen.height  * 0.09f));
+        // The offsets are in dp: screen pixels divided by the density (dpi / 160), truncated to
+        // int. For a 1080x1920 screen at 480 dpi, x = 180 and y = 57 (57.6 truncated).
+        bannerViewMedium = new BannerView(AdmobBannerRectangle, AdSize.MediumRectangle, (int)(Screen.width * 0.5f / (Screen.dpi / 160f)), (int)(Screen.height  * 0.09f / (Screen.dpi / 160f)));
 
         AdRequest request = new AdRequest.Builder().Build();
 
@@ -241,8 +241,10 @@ public class AdsManager : MonoBehaviour
             AdmobInterital = "ca-app-pub-3940256099942544/1033173712";
         }
 
-        // Every call builds a new InterstitialAd. Failed loads and closes call this again, so a
-        // fresh ad is always requested.
+        // Every call builds a new InterstitialAd, destroying the previous one. Failed loads and
+        // closes call this again, so a fresh ad is always requested.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(AdmobInterital);
         // Called when an ad request has successfully loaded.
         interstitial.OnAdLoaded += HandleOnAdLoaded;
@@ -599,6 +601,13 @@ public class AdsManager : MonoBehaviour
 
     private void FireBaseInitilization()
     {
+        // One user id per install, made here on the main thread, where PlayerPrefs can be used.
+        if (!PlayerPrefs.HasKey("user_id"))
+        {
+            PlayerPrefs.SetString("user_id", Guid.NewGuid().ToString());
+            PlayerPrefs.Save();
+        }
+        string user_id = PlayerPrefs.GetString("user_id");
 
         // The continuation may run off the Unity main thread. The try in Start covers only
         // starting the check, so exceptions here, such as task.Result on a faulted task, are not
@@ -622,7 +631,7 @@ public class AdsManager : MonoBehaviour
                 FirebaseAnalytics.SetUserProperty(
                               FirebaseAnalytics.UserPropertySignUpMethod,
                               "Google");
-                FirebaseAnalytics.SetUserId("uber_user_510");
+                FirebaseAnalytics.SetUserId(user_id);
                 // Sessions shorter than 10 seconds are not counted, and 30 minutes of inactivity
                 // ends a session.
                 FirebaseAnalytics.SetMinimumSessionDuration(new TimeSpan(0, 0, 10));

@@ -76,9 +76,8 @@ public class Game_Manager : MonoBehaviour {
         completeDialogue.SetActive(false);
         failedDialogue.SetActive(false);
         once = false;
-        // Reads "scores" only when the key is absent, so score gets the GetInt default rather than
-        // a saved value.
-        if (!PlayerPrefs.HasKey("scores"))
+        // Reads "scores" only when a score has been saved.
+        if (PlayerPrefs.HasKey("scores"))
             score = PlayerPrefs.GetInt("scores");
         // Delayed 0.1 s, so the car is activated only after every object's Start has run.
         Invoke("find_player_car",0.1f);
@@ -434,12 +433,14 @@ public class Game_Manager : MonoBehaviour {
     {
         hide_LargeBanner();
         CancelInvoke("TimeScale");
+        CancelInvoke("time_scale");
         Time.timeScale = 1;
         isLevelShow = true;
         if (loading_panel)
             loading_panel.SetActive(true);
-        // The 3 s delay keeps the loading panel visible; timeScale is set back to 1 first or
-        // Invoke would never fire.
+        // The 3 s delay keeps the loading panel visible; timeScale is set back to 1 first, and a
+        // pending freeze from the pause, complete or failed screen is cancelled, or Invoke would
+        // never fire.
         Invoke("start_loading", 3);
         Hide_smallBanner();
         PlaySound.instance.PlayButtonSound();
@@ -453,6 +454,7 @@ public class Game_Manager : MonoBehaviour {
     {
         hide_LargeBanner();
         CancelInvoke("TimeScale");
+        CancelInvoke("time_scale");
         Time.timeScale = 1;
         isLevelShow = true;
         if (loading_panel)

@@ -65,10 +65,13 @@ public class Level_Screen : MonoBehaviour {
     }
     void level_selected()
     {
-        // With no next level named (after Level12) nothing is looked up.
+        // With no next level named (after Level12) nothing is looked up, and a next level that is
+        // not active (the levels panel is closed) is left alone.
         if (Game_Manager.isLoadingADShow && Game_Manager.next_level != string.Empty)
         {
-            GameObject.Find(Game_Manager.next_level).SetActive(true);
+            GameObject next_level_obj = GameObject.Find(Game_Manager.next_level);
+            if (next_level_obj)
+                next_level_obj.SetActive(true);
         }
     }
     void hide_text()

@@ -91,8 +91,7 @@ public class PlaySound : MonoBehaviour {
         {
             for (int i = 0; i < awakeAudioSources.Length; i++)
             {
-                // Empty slots in the array are skipped when starting playback, but the pause loop
-                // below has no such check.
+                // Empty slots in the array are skipped, here and in the pause loops.
                 if (awakeAudioSources[i])
                 {
                     awakeAudioSources[i].Play();
@@ -105,7 +104,8 @@ public class PlaySound : MonoBehaviour {
             // on.
             for (int i = 0; i < awakeAudioSources.Length; i++)
             {
-                awakeAudioSources[i].Pause();
+                if (awakeAudioSources[i])
+                    awakeAudioSources[i].Pause();
             }
         }
     }
@@ -128,7 +128,8 @@ public class PlaySound : MonoBehaviour {
             for (int i = 0; i < awakeSoundSources.Length; i++)
             {
                
-                awakeSoundSources[i].Pause();
+                if (awakeSoundSources[i])
+                    awakeSoundSources[i].Pause();
             }
         }
     }
@@ -136,7 +137,8 @@ public class PlaySound : MonoBehaviour {
     {
         for (int i = 0; i < awakeAudioSources.Length; i++)
         {
-            awakeAudioSources[i].Pause();
+            if (awakeAudioSources[i])
+                awakeAudioSources[i].Pause();
         }
     }
 

@@ -468,6 +468,9 @@ public class Store_Manager : MonoBehaviour {
 	
 		}
 
+		// Hides the price of a car just bought.
+		check_Available_Car ();
+
 		PlaySound.instance.PlayButtonSound ();
 	}
 

@@ -7,7 +7,7 @@ public class environment_activator : MonoBehaviour {
 	
 	 /// <summary>
 	 /// This needs a trigger collider. Only an object tagged "Player" switches on the upcoming
-	 /// scenery.
+	 /// scenery and switches off the passed scenery.
 	 /// </summary>
 	 void OnTriggerEnter(Collider coll){
 
@@ -16,6 +16,8 @@ public class environment_activator : MonoBehaviour {
 
 			if(upcoming_objects)
                 upcoming_objects.SetActive (true);
+			if(disable_objects)
+                disable_objects.SetActive (false);
 
         }
     }

@@ -34,14 +34,16 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         readonly AdSize size;
+        readonly string place = "";
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { size = adSize; }
 
-        public BannerView(string adUnitId, AdSize adSize, int x, int y) { size = adSize; }
+        // x and y are in dp from the screen's top left.
+        public BannerView(string adUnitId, AdSize adSize, int x, int y) { size = adSize; place = " at (" + x + ", " + y + ")"; }
 
         public void LoadAd(AdRequest request) { Debug.Log("AdMob " + size + " loaded"); }
 
-        public void Show() { Debug.Log("AdMob " + size + " shown"); }
+        public void Show() { Debug.Log("AdMob " + size + " shown" + place); }
 
         public void Hide() { Debug.Log("AdMob " + size + " hidden"); }
     }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class AdsTests
@@ -35,5 +36,11 @@ public class AdsTests
         var flags = new Play(prefs: "{\"first\":1,\"LoadfbBannerMedium\":1,\"DestroyefbBanner\":1}").Run("Menu", "wait 0.1");
         Assert.Contains("Audience Network RECTANGLE_HEIGHT_250 shown at (10, 0)\nAudience Network RECTANGLE_HEIGHT_250 disposed", flags.output);
         Assert.Equal(0, flags.pref("DestroyefbBanner"));
+
+        // Each install reports its own analytics user, the same on every start.
+        var user = new Regex("analytics user (\\S+)\n");
+        string flags_user = user.Match(flags.output).Groups[1].Value;
+        Assert.NotEqual(user.Match(play.output).Groups[1].Value, flags_user);
+        Assert.Equal(flags_user, user.Match(flags.Run("Menu", "wait 0.1").output).Groups[1].Value);
     }
 }

@@ -72,7 +72,7 @@ public class LevelTests
         Assert.Contains("\nPauseDialog", play.shows[0]);
         Assert.DoesNotContain("HUD", play.shows[0]);
         Assert.StartsWith("Level1, time scale 0, volume 0", play.shows[0]);
-        Assert.Contains("AdMob medium rectangle shown", play.output);
+        Assert.Contains("AdMob medium rectangle shown at (320, 32)", play.output);
         Assert.Contains("analytics event Pause_menu", play.output);
         Assert.StartsWith("Level1, time scale 1, volume 1", play.shows[1]);
         Assert.Contains("timer_text \"04:59\"", play.shows[1]);
@@ -85,7 +85,8 @@ public class LevelTests
     [Fact]
     public void next_after_a_win_opens_level_selection_and_restart_reloads_the_level()
     {
-        var next = new Play(prefs: seen).Run("Level1", "wait 3", "touch RedCar Finish", "wait 1", "click Next", "show", "wait 3.5", "show");
+        // Next pressed before the complete screen's freeze still loads the menu.
+        var next = new Play(prefs: seen).Run("Level1", "wait 3", "touch RedCar Finish", "wait 0.1", "click Next", "show", "wait 3.5", "show");
         Assert.Contains("\nLoadingPanel", next.shows[0]);
         Assert.StartsWith("Menu", next.shows[1]);
         Assert.Contains("\nLevelsPanel", next.shows[1]);
@@ -152,6 +153,7 @@ public class LevelTests
         var play = new Play(prefs: "{\"first\":1,\"carspeed\":20}").Run("Level1", "wait 3", "touch RedCar Activator",
             "touch RedCar Platform2", "click Boost", "show", "wait 3.5", "click BoostOff", "show");
         Assert.Contains("\nUpcomingScenery", play.shows[0]);
+        Assert.DoesNotContain("PassedScenery", play.shows[0]);
         Assert.Contains("\nHitEffect(Clone)", play.shows[0]);
         Assert.Contains("BoostParticles", play.shows[0]);
         Assert.Contains("PlaySound audio playing volume 1", play.shows[0]);
@@ -187,5 +189,12 @@ public class LevelTests
         var last = new Play("{\"l12\":1}", seen).Run("Level12", "wait 2.6", "touch RedCar Finish", "wait 0.5", "click Menu", "wait 3.5", "show");
         Assert.Contains("\nLevelsPanel", last.shows[0]);
         Assert.DoesNotContain("Exception", last.output);
+
+        // The share panel opens instead of the levels, so the next level's button is not active;
+        // Menu is pressed before the complete screen's freeze.
+        var share = new Play(prefs: "{\"first\":1,\"ShareWithFrnds\":1}").Run("Level1", "wait 3", "touch RedCar Finish", "wait 0.1", "click Menu", "wait 3.5", "show");
+        Assert.StartsWith("Menu", share.shows[0]);
+        Assert.Contains("\nShareWithFriendsPanel", share.shows[0]);
+        Assert.DoesNotContain("Exception", share.output);
     }
 }

@@ -28,6 +28,7 @@ public class MenuTests
         Assert.Contains("\nMenuPanel", plain.shows[0]);
         Assert.Contains("Ambience audio stopped", plain.shows[0]);
         Assert.Contains("MainCamera audio stopped", plain.shows[0]);
+        Assert.DoesNotContain("Exception", plain.output);
         Assert.Contains("quality level 3", plain.output);
         Assert.Contains("Quality value 3", plain.shows[1]);
         Assert.Contains("SoundOffMark", plain.shows[1]);

@@ -42,6 +42,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
         public static int width { get { return 1920; } }
         public static int height { get { return 1080; } }
+        public static float dpi { get { return 480; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
     }
 
@@ -113,6 +114,8 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { prefs[key] = value; }
 
         public static void SetString(string key, string value) { prefs[key] = value; }
+
+        public static string GetString(string key) { return prefs.TryGetValue(key, out var value) && value is string s ? s : ""; }
 
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
 
