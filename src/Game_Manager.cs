@@ -328,9 +328,8 @@ public class Game_Manager : MonoBehaviour {
     {
         // Tells Level_Screen to run its post-level handling when the menu loads.
         isLoadingADShow = true;
-        string sceneH = SceneManager.GetActiveScene().name;
         if(data_utility.instance!=null)
-        data_utility.instance.Unlock_Nextlevel(sceneH);
+        data_utility.instance.Unlock_Nextlevel(SceneManager.GetActiveScene().name);
         gamePlayDialogue.SetActive(false);
         completeDialogue.SetActive(true);
 

@@ -53,7 +53,7 @@ public class Store_Manager : MonoBehaviour {
 
 		total_vehicles = all_vehicles.Length;
 
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	// Use this for initialization
