@@ -115,9 +115,9 @@ public class AdsManager : MonoBehaviour
             InitializeAdmobInterstitial();
             InitializeUnityadd();
         }
-        catch(Exception a)
+        catch(Exception ex)
         {
-            Debug.LogException(a, this);
+            Debug.LogException(ex, this);
         }
        
             
@@ -503,7 +503,7 @@ public class AdsManager : MonoBehaviour
             }
             else
             {
-                skipLevel_failed();
+                reward_failed();
             }
 
         }
@@ -523,7 +523,7 @@ public class AdsManager : MonoBehaviour
 
             case ShowResult.Finished:
                 Debug.Log("Ad Finished. Rewarding player...");
-                skipLevel_Sucessful();
+                reward_successful();
 
                 break;
             case ShowResult.Skipped:
@@ -531,7 +531,7 @@ public class AdsManager : MonoBehaviour
                 break;
             case ShowResult.Failed:
                 Debug.Log("I swear this has never happened to me before");
-                skipLevel_failed();
+                reward_failed();
                 break;
 
         }
@@ -543,7 +543,7 @@ public class AdsManager : MonoBehaviour
  
 
 
-    void skipLevel_Sucessful()
+    void reward_successful()
     {
         // The scene name picks the reward. The "Store" scene grants the store reward, and any
         // other scene grants a revive, which needs Game_Manager.instance in that scene.
@@ -558,7 +558,7 @@ public class AdsManager : MonoBehaviour
         }
     }
 
-    void skipLevel_failed()
+    void reward_failed()
     {
 
     }

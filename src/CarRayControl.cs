@@ -37,8 +37,8 @@ public class CarRayControl : MonoBehaviour {
         {
             ContactPoint contact = info.contacts[i];
             // One effect per contact point, each destroyed after 2 s.
-            GameObject t = Instantiate(hitParticlePrefab.gameObject, contact.point, Quaternion.identity)as GameObject;
-            Destroy(t, 2);
+            GameObject hit_effect = Instantiate(hitParticlePrefab.gameObject, contact.point, Quaternion.identity)as GameObject;
+            Destroy(hit_effect, 2);
         }
 		}
 

@@ -11,14 +11,14 @@ public class Timer : MonoBehaviour {
     public float seconds;
     float miliseconds;
 
-   AudioSource main_camera;
+   AudioSource main_camera_audio;
     // Use this for initialization
     void Start()
     {
         timer_instance = this;
         Game_Manager.instance.isTimeBased = true;
         timer_text = GameObject.Find("timer_text").GetComponent<Text>();
-      main_camera=GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>();
+      main_camera_audio=GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
@@ -39,8 +39,8 @@ public class Timer : MonoBehaviour {
                         // goes back to normal.
                         Game_Manager.instance.isCount_Down = false;
                         Game_Manager.instance.current_Status = Game_Manager.GameStatus.Game_Failed;
-                        if(main_camera)
-                        main_camera.pitch = 1;
+                        if(main_camera_audio)
+                        main_camera_audio.pitch = 1;
                         return;
                     }
                     else
@@ -54,10 +54,10 @@ public class Timer : MonoBehaviour {
                 else if (seconds >= 0)
                 {
                     seconds -= 1;
-                    if(main_camera)
+                    if(main_camera_audio)
                     if((minutes == 0)&&(seconds==40))
                         {
-                            main_camera.pitch = 1.5f;
+                            main_camera_audio.pitch = 1.5f;
                         }
                 }
                 miliseconds = 100;
